@@ -1,0 +1,6 @@
+using UnityEngine;
+using UnityEngine.Rendering;
+
+namespace UnityStandardAssets.ImageEffects
+{
+}
