@@ -199,6 +199,15 @@ public class GameControls : MonoBehaviour
 	{
 		farmer.ShowFishing();
 	}
+	public void OnFire()
+	{
+		RaycastHit hit;
+		if (Physics.Raycast(new Ray(fps.transform.position, fps.transform.forward), out hit) && hit.transform.gameObject.tag == "Target")
+		{
+			hit.transform.gameObject.SetActive(false);
+			GameObjectives.killCount++;
+		}
+	}
 
 	public void OnMainMenu(bool status)
 	{

@@ -14,18 +14,19 @@ namespace UnityEngine
 		public static bool quit;
 		public static HashSet<KeyCode> keys = new HashSet<KeyCode> ();
 		public static Dictionary<string, float> axes = new Dictionary<string, float> ();
-		internal static List<GameObject> objects = new List<GameObject> ();
+		public static List<GameObject> objects = new List<GameObject> ();
 		internal static List<Routine> routines = new List<Routine> ();
 		internal static int pendingLevel = -1;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 		static int frameCount;
+		static double clock;
 
 		internal class Routine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator steps;
 			public string method;
-			public float due, repeat;
+			public double due, repeat;
 			public int frame;
 		}
 
@@ -41,14 +42,15 @@ namespace UnityEngine
 			}
 			frameCount++;
 			Time.deltaTime = FrameTime * Time.timeScale;
-			Time.time += Time.deltaTime;
+			clock += Time.deltaTime;
+			Time.time = (float)clock;
 			Each ("Awake", b => !b.awoken && (b.awoken = true));
 			Each ("Start", b => b.enabled && !b.started && (b.started = true));
 			Each ("Update", b => b.enabled && b.started);
 			foreach (Routine routine in routines.ToArray ()) {
 				if (routine.method == null && !routine.owner.gameObject.activeInHierarchy)
 					routines.Remove (routine);
-				else if (routine.frame < frameCount && Time.time + 1e-4f >= routine.due)
+				else if (routine.frame < frameCount && clock + 1e-6 >= routine.due)
 					Resume (routine);
 			}
 			Touch ();
@@ -79,7 +81,7 @@ namespace UnityEngine
 
 		internal static void StartRoutine (MonoBehaviour owner, IEnumerator steps, string method, float delay, float repeat)
 		{
-			Routine routine = new Routine { owner = owner, steps = steps, method = method, due = Time.time + delay, repeat = repeat, frame = frameCount };
+			Routine routine = new Routine { owner = owner, steps = steps, method = method, due = clock + delay, repeat = repeat, frame = frameCount };
 			routines.Add (routine);
 			if (steps != null)
 				Resume (routine);
@@ -95,7 +97,7 @@ namespace UnityEngine
 			}
 			try {
 				if (routine.steps.MoveNext ()) {
-					routine.due = Time.time + (routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0);
+					routine.due = clock + (routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0);
 					return;
 				}
 			} catch (Exception e) {

@@ -40,6 +40,7 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component { return (T)Add (typeof(T)); }
 		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
+		public T[] GetComponents<T> () { return components.OfType<T> ().ToArray (); }
 		public T GetComponentInChildren<T> () { return GetComponentsInChildren<T> ().FirstOrDefault (); }
 
 		public T[] GetComponentsInChildren<T> ()
