@@ -64,7 +64,7 @@ public class Player
 				said = "commands: tap METHOD [ARG...], key KEY, walk OBJECT TARGET, look OBJECT TARGET, wait SECONDS";
 				break;
 			}
-		} catch (Exception e) when (!(e is TargetInvocationException)) {
+		} catch (Exception e) {
 			said = e is IndexOutOfRangeException ? "missing arguments" : e.Message;
 		}
 		return (said == "" ? "" : said + "\n") + Show ();

@@ -43,7 +43,6 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			clock += Time.deltaTime;
-			Time.time = (float)clock;
 			Each ("Awake", b => !b.awoken && (b.awoken = true));
 			Each ("Start", b => b.enabled && !b.started && (b.started = true));
 			Each ("Update", b => b.enabled && b.started);

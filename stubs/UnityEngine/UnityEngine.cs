@@ -63,7 +63,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
 		public T GetComponentInChildren<T> () { return gameObject.GetComponentInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> () { return gameObject.GetComponentsInChildren<T> (); }
@@ -145,7 +144,6 @@ namespace UnityEngine
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-		public override string ToString () { return string.Format ("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	// Holds Euler angles: x (pitch) then y (yaw) turn a vector; roll is not used by the game.
@@ -186,7 +184,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float timeScale = 1, deltaTime, time;
+		public static float timeScale = 1, deltaTime;
 	}
 
 	public enum KeyCode { Escape }
@@ -294,8 +292,6 @@ namespace UnityEngine
 		public void SetFloat (string name, float value) { parameters [name] = value; }
 		public void SetBool (string name, bool value) { parameters [name] = value; }
 		public void SetTrigger (string name) { parameters [name] = true; }
-		public float GetFloat (string name) { return Get<float> (name); }
-		public bool GetBool (string name) { return Get<bool> (name); }
 		public void SetLookAtWeight (float weight) { parameters ["LookAtWeight"] = weight; }
 		public void SetLookAtPosition (Vector3 position) { parameters ["LookAtPosition"] = position; }
 		public void SetIKPositionWeight (AvatarIKGoal goal, float value) { parameters [goal + "PositionWeight"] = value; }
