@@ -74,8 +74,13 @@ namespace UnityEngine
 			try {
 				method.Invoke (target, args);
 			} catch (TargetInvocationException e) {
-				Debug.Log (e.InnerException.GetType ().Name + ": " + e.InnerException.Message + " (" + target.GetType ().Name + "." + message + ")");
+				Report (e.InnerException, target.GetType ().Name + "." + message);
 			}
+		}
+
+		static void Report (Exception e, string where)
+		{
+			Debug.Log (e.GetType ().Name + ": " + e.Message + " (" + where + ")");
 		}
 
 		internal static void StartRoutine (MonoBehaviour owner, IEnumerator steps, string method, float delay, float repeat)
@@ -100,7 +105,7 @@ namespace UnityEngine
 					return;
 				}
 			} catch (Exception e) {
-				Debug.Log (e.GetType ().Name + ": " + e.Message + " (" + routine.owner.GetType ().Name + " coroutine)");
+				Report (e, routine.owner.GetType ().Name + " coroutine");
 			}
 			routines.Remove (routine);
 		}
@@ -111,17 +116,17 @@ namespace UnityEngine
 		}
 
 		static bool Live (Collider c) { return c.enabled && c.gameObject.activeInHierarchy; }
-		static bool Scripted (Collider c) { return c.gameObject.components.Any (b => b is MonoBehaviour); }
 
 		static void Touch ()
 		{
 			List<Collider> all = Colliders ();
+			bool[] scripted = all.Select (c => c.gameObject.components.Any (b => b is MonoBehaviour)).ToArray ();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)> ();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {
 					Collider a = all [i], b = all [j];
 					Vector3 d = a.transform.position - b.transform.position;
-					if ((!Scripted (a) && !Scripted (b)) || d.x * d.x + d.z * d.z >= (a.radius + b.radius) * (a.radius + b.radius) || !Live (a) || !Live (b))
+					if ((!scripted [i] && !scripted [j]) || d.x * d.x + d.z * d.z >= (a.radius + b.radius) * (a.radius + b.radius) || !Live (a) || !Live (b))
 						continue;
 					now.Add ((a, b));
 					if (!touching.Contains ((a, b))) {
