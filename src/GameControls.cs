@@ -84,7 +84,7 @@ public class GameControls : MonoBehaviour
 	{
 		Time.timeScale = 0;
 		pauseDialog.SetActive(true);
-		farmer.gameObject.GetComponentInChildren<MouseOrbitImproved>().enabled = false;
+		farmer.gameObject.GetComponentInChildren<MouseOrbitImproved>(true).enabled = false;
 		if (GameObject.Find("Joystick"))
 		{
 			GameObject.Find("Joystick").GetComponent<CnControls.SimpleJoystick>().MovementRange = 0;
@@ -223,7 +223,7 @@ public class GameControls : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		pauseDialog.SetActive(false);
-		farmer.gameObject.GetComponentInChildren<MouseOrbitImproved>().enabled = true;
+		farmer.gameObject.GetComponentInChildren<MouseOrbitImproved>(true).enabled = true;
 		if (GameObject.Find("Joystick"))
 		{
 			GameObject.Find("Joystick").GetComponent<CnControls.SimpleJoystick>().MovementRange = 50;

@@ -67,7 +67,7 @@ public class GameObjectives : MonoBehaviour
 			if (!gameEnd.activeSelf)
 			{
 				print("inside complete check" + PlayerPrefs.GetInt("LevelID") + "level" + PlayerPrefs.GetInt("UnlockedLevel"));
-				if (PlayerPrefs.GetInt("LevelID") == PlayerPrefs.GetInt("UnlockedLevel"))
+				if (PlayerPrefs.GetInt("LevelID") == PlayerPrefs.GetInt("UnlockedLevel") && PlayerPrefs.GetInt("LevelID") < 12)
 				{
 					print("inside id check" + PlayerPrefs.GetInt("LevelID") + "level" + PlayerPrefs.GetInt("UnlockedLevel"));
 					PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);

@@ -117,7 +117,7 @@ public class ObjectiveStatus : MonoBehaviour {
 			if (GameObject.Find ("Farmer").GetComponent<LocomotionPlayer>()) {
 				GameObject.Find ("Farmer").GetComponent<LocomotionPlayer> ().enabled = false;
 			}
-			if (GameObject.Find ("Farmer").GetComponent<MouseOrbitImproved>()) {
+			if (GameObject.Find ("Farmer").transform.GetChild (6).GetComponent<MouseOrbitImproved>()) {
 				GameObject.Find ("Farmer").transform.GetChild (6).GetComponent<MouseOrbitImproved> ().enabled = false;
 			}
 		}
@@ -137,7 +137,7 @@ public class ObjectiveStatus : MonoBehaviour {
 			if (GameObject.Find ("Farmer").GetComponent<LocomotionPlayer>()) {
 				GameObject.Find ("Farmer").GetComponent<LocomotionPlayer> ().enabled = true;
 			}
-			if (GameObject.Find ("Farmer").GetComponent<MouseOrbitImproved>()) {
+			if (GameObject.Find ("Farmer").transform.GetChild (6).GetComponent<MouseOrbitImproved>()) {
 				GameObject.Find ("Farmer").transform.GetChild (6).GetComponent<MouseOrbitImproved> ().enabled = true;
 			}
 		}

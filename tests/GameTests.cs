@@ -33,7 +33,7 @@ public class GameTests
 		Assert.Equal ("2D/Dialogs/LevelComplete", GameObject.Find ("Title").GetComponent<Image> ().sprite.name);
 		Assert.Equal (level == 12, (bool)GameObject.Find ("Restart"));
 		Assert.Equal (level < 12, (bool)GameObject.Find ("Next"));
-		Assert.Equal (level + 1, PlayerPrefs.GetInt ("UnlockedLevel"));
+		Assert.Equal (System.Math.Min (level + 1, 12), PlayerPrefs.GetInt ("UnlockedLevel"));
 		return player;
 	}
 
@@ -124,6 +124,19 @@ public class GameTests
 	}
 
 	[Fact]
+	public void ObjectiveStopsTheFarmerAndItsCameraUntilItCloses ()
+	{
+		Player player = Level (1);
+		Play (player, "wait 5; walk Farmer Box006; tap OnSharpenAxe; wait 7.1");
+		MouseOrbitImproved orbit = GameObject.Find ("Camera").GetComponent<MouseOrbitImproved> ();
+		Assert.False (orbit.enabled);
+		Assert.False (GameObject.Find ("Farmer").GetComponent<LocomotionPlayer> ().enabled);
+		player.Do ("wait 3");
+		Assert.True (orbit.enabled);
+		Assert.True (GameObject.Find ("Farmer").GetComponent<LocomotionPlayer> ().enabled);
+	}
+
+	[Fact]
 	public void Level1SharpenTheAxeAndCutTheLogs ()
 	{
 		Completes (1, "wait 5; walk Farmer Box006; tap OnSharpenAxe; wait 7.1; wait 3; walk Farmer LogCollider; tap OnCutLogs; wait 2.1; wait 3.1",
@@ -160,6 +173,11 @@ public class GameTests
 	{
 		Player player = Level (5);
 		Assert.Contains ("Count \"0 / 3\"", Play (player, "wait 5; tap OnFire"));
+		CnControls.SimpleJoystick joystick = GameObject.Find ("Joystick").GetComponent<CnControls.SimpleJoystick> ();
+		player.Do ("tap OnPause");
+		Assert.Equal (0, joystick.MovementRange);
+		player.Do ("tap OnResume");
+		Assert.Equal (50, joystick.MovementRange);
 		Assert.Contains ("Count \"1 / 3\"", Play (player, "look FPS Duck1; tap OnFire"));
 		Assert.Contains ("YOU KILLED ALL DUCKS.", Play (player, "look FPS Duck2; tap OnFire; look FPS Duck3; tap OnFire"));
 		Assert.Contains ("GREAT! YOU KILLED EAGLE.", Play (player, "wait 3.1; look FPS EagleBird; tap OnFire"));
@@ -210,6 +228,8 @@ public class GameTests
 	[Fact]
 	public void Level12DriveTheLoadedCart ()
 	{
-		Completes (12, "wait 5; walk Horse Cyclone; wait 3.1", "WOW! YOU DELIVERED ALL THE STUFF.");
+		Player player = Completes (12, "wait 5; walk Horse Cyclone; wait 3.1", "WOW! YOU DELIVERED ALL THE STUFF.");
+		Play (player, "tap OnMainMenu true; tap OnPlay");
+		Assert.Equal ("2D/LevelImages/IMG_12", GameObject.Find ("Image").GetComponent<Image> ().sprite.name);
 	}
 }

@@ -41,13 +41,13 @@ namespace UnityEngine
 		public T AddComponent<T> () where T : Component { return (T)Add (typeof(T)); }
 		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
 		public T[] GetComponents<T> () { return components.OfType<T> ().ToArray (); }
-		public T GetComponentInChildren<T> () { return GetComponentsInChildren<T> ().FirstOrDefault (); }
+		public T GetComponentInChildren<T> (bool includeInactive = false) { return GetComponentsInChildren<T> (includeInactive).FirstOrDefault (); }
 
-		public T[] GetComponentsInChildren<T> ()
+		public T[] GetComponentsInChildren<T> (bool includeInactive = false)
 		{
-			if (!activeInHierarchy)
+			if (!includeInactive && !activeInHierarchy)
 				return new T[0];
-			return components.OfType<T> ().Concat (transform.children.SelectMany (c => c.gameObject.GetComponentsInChildren<T> ())).ToArray ();
+			return components.OfType<T> ().Concat (transform.children.SelectMany (c => c.gameObject.GetComponentsInChildren<T> (includeInactive))).ToArray ();
 		}
 
 		public void SetActive (bool value) { active = value; }
