@@ -35,10 +35,8 @@ public class Utils{
 
 	public static void makeMultiresObject (Transform obj){
 		float objectScaleX = obj.localScale.x;
-		float objectScaleY = obj.localScale.y;
 		
 		float toPercentageX = objectScaleX * (640/960f )* Screen.width/Screen.height;
-		float toPercentageY = objectScaleY * (960/640f )* Screen.width/Screen.height;
 		
 		obj.localScale = new Vector3(toPercentageX,obj.localScale.y,obj.localScale.z);
 		
