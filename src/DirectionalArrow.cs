@@ -5,7 +5,7 @@ public class DirectionalArrow : MonoBehaviour {
 	public Transform currentLevel;
 	// Use this for initialization
 	void Start () {
-		currentLevel=GameObject.Find("Levels").transform.GetChild(PlayerPrefs.GetInt("LevelID")-1).transform;
+		currentLevel=GameObject.Find("Levels").transform.GetChild(PlayerPrefs.GetInt("LevelID")-1);
 	}
 	
 	// Update is called once per frame
