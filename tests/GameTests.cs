@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs, played through the player's commands on the scenes that it builds.
+// The game, played through the player's commands on the scenes that it builds.
 public class GameTests
 {
 	internal static Player Level (int level)
